@@ -40,6 +40,11 @@ namespace BackupClientEngineControlLib
         void Settings_ReadFilter(out NS_FILTER pObjectName);
     }
 
+    [Guid("4917A962-E1B1-4450-81AE-E2FA0AE9EE89"), CoClass(typeof(BSettingsClass)), ComImport]
+    public interface BSettings : ISettings
+    {
+    }
+
     /// <summary>
     /// Opaque native handle wrapped in a struct so handles of different kinds cannot be swapped by
     /// mistake. It stays 32 bits wide even in a 64-bit process.

@@ -1,5 +1,6 @@
 namespace BackupClientEngineControlLib
 {
+    using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
 
 /// <summary>
@@ -13,26 +14,26 @@ namespace BackupClientEngineControlLib
 [TypeLibType(TypeLibTypeFlags.FCanCreate)]
 public class BSettingsClass : ISettings, BSettings
 {
-    [DispId(1)]
+    [DispId(1), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
     public virtual extern void Settings_SaveScript([In, MarshalAs(UnmanagedType.LPWStr)] string pScriptName);
     
-    [DispId(2)]
+    [DispId(2), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
     public virtual extern void Settings_LoadScript([In, MarshalAs(UnmanagedType.LPWStr)] string pScriptName);
     
-    [DispId(11)]
+    [DispId(11), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
     public virtual extern void Settings_Select([In, MarshalAs(UnmanagedType.LPWStr)] string pObjectName);
     
-    [DispId(12)]
+    [DispId(12), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
     public virtual extern void Settings_Deselect([In, MarshalAs(UnmanagedType.LPWStr)] string pObjectName);
     
     /// <summary>
     /// Filter is passed by reference so the native side reads the caller's struct layout directly;
     /// NS_FILTER must stay layout-compatible.
     /// </summary>
-    [DispId(14)]
+    [DispId(14), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
     public virtual extern void Settings_WriteFilter([In] ref NS_FILTER pObjectName);
     
-    [DispId(15)]
+    [DispId(15), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
     public virtual extern void Settings_ReadFilter(out NS_FILTER pObjectName);
 }
 
