@@ -105,12 +105,13 @@ static HRESULT add_name(Settings *self, const WCHAR *name)
     return S_OK;
 }
 
-/* The script name as a UTF-8 file path, cut short to fit the buffer. */
-static void utf8_path(const WCHAR *name, char *path, size_t size)
+/* Opens the script whose name, as a UTF-8 file path cut short to fit the buffer, is given. */
+static FILE *open_script(const WCHAR *name, const char *mode)
 {
     static const uint8_t lead[] = {0, 0xC0, 0xE0, 0xF0};
+    char path[4096];
     size_t n = 0;
-    for (; *name && n + 4 < size; name++) {
+    for (; *name && n + 4 < sizeof(path); name++) {
         uint32_t c = *name;
         if (c >= 0xD800 && c < 0xDC00 && name[1] >= 0xDC00 && name[1] < 0xE000)
             c = 0x10000 + ((c - 0xD800) << 10) + (*++name - 0xDC00);
@@ -124,6 +125,7 @@ static void utf8_path(const WCHAR *name, char *path, size_t size)
             path[n++] = (char)(0x80 | ((c >> (6 * extra)) & 0x3F));
     }
     path[n] = 0;
+    return fopen(path, mode);
 }
 
 static HRESULT QueryInterface(Settings *self, const GUID *iid, void **object)
@@ -160,22 +162,20 @@ static HRESULT NotImplemented(void)
 
 static HRESULT Settings_SaveScript(Settings *self, const WCHAR *script)
 {
-    char path[4096];
-    utf8_path(script, path, sizeof(path));
-    FILE *file = fopen(path, "wb");
+    FILE *file = open_script(script, "wb");
     if (!file)
         return E_FAIL;
     int ok = fwrite(&self->filter, sizeof(NS_FILTER), 1, file) == 1;
-    for (size_t i = 0; ok && i < self->count; i++)
-        ok = fwrite(self->names[i], sizeof(WCHAR), wlen(self->names[i]) + 1, file) == wlen(self->names[i]) + 1;
+    for (size_t i = 0; ok && i < self->count; i++) {
+        size_t n = wlen(self->names[i]) + 1;
+        ok = fwrite(self->names[i], sizeof(WCHAR), n, file) == n;
+    }
     return fclose(file) == 0 && ok ? S_OK : E_FAIL;
 }
 
 static HRESULT Settings_LoadScript(Settings *self, const WCHAR *script)
 {
-    char path[4096];
-    utf8_path(script, path, sizeof(path));
-    FILE *file = fopen(path, "rb");
+    FILE *file = open_script(script, "rb");
     if (!file)
         return FILE_NOT_FOUND;
     HRESULT hr = fread(&self->filter, sizeof(NS_FILTER), 1, file) == 1 ? S_OK : E_FAIL;
