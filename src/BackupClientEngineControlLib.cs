@@ -31,13 +31,13 @@ namespace BackupClientEngineControlLib
         /// every ByValArray field must hold exactly its SizeConst elements or marshaling throws.
         /// </summary>
         [DispId(14), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        void Settings_WriteFilter([In] ref NS_FILTER pObjectName);
+        void Settings_WriteFilter([In] ref NS_FILTER pFilter);
         /// <summary>
         /// The out parameter is produced by the native side, so the caller does not need to
         /// allocate any of the filter's arrays.
         /// </summary>
         [DispId(15), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        void Settings_ReadFilter(out NS_FILTER pObjectName);
+        void Settings_ReadFilter(out NS_FILTER pFilter);
     }
 
     [Guid("4917A962-E1B1-4450-81AE-E2FA0AE9EE89"), CoClass(typeof(BSettingsClass)), ComImport]

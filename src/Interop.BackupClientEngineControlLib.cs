@@ -31,10 +31,10 @@ public class BSettingsClass : ISettings, BSettings
     /// NS_FILTER must stay layout-compatible.
     /// </summary>
     [DispId(14), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-    public virtual extern void Settings_WriteFilter([In] ref NS_FILTER pObjectName);
+    public virtual extern void Settings_WriteFilter([In] ref NS_FILTER pFilter);
     
     [DispId(15), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-    public virtual extern void Settings_ReadFilter(out NS_FILTER pObjectName);
+    public virtual extern void Settings_ReadFilter(out NS_FILTER pFilter);
 }
 
 public enum BackupType : int
