@@ -81,7 +81,7 @@ namespace BackupClientEngineControlLib
     [StructLayout(LayoutKind.Sequential, Pack=4)]
     public struct NS_ADDDEVICE
     {
-        public BackupClientEngineControlLib.Instance hSDD;
+        public Instance hSDD;
         public uint mediaType;
         public uint subtype;
         /// <summary>
@@ -100,7 +100,7 @@ namespace BackupClientEngineControlLib
     {
         public int numTypes;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst=0x20)]
-        public BackupClientEngineControlLib.NS_ADDDEVICE[] type;
+        public NS_ADDDEVICE[] type;
     }
 
     /// <summary>
@@ -110,11 +110,11 @@ namespace BackupClientEngineControlLib
     [StructLayout(LayoutKind.Sequential, Pack=8)]
     public struct NS_DEVICE
     {
-        public BackupClientEngineControlLib.Instance hSDD;
+        public Instance hSDD;
         /// <summary>
         /// A 20-byte identifier whose struct has Pack=1, so it adds no padding of its own.
         /// </summary>
-        public BackupClientEngineControlLib.SdsId deviceId;
+        public SdsId deviceId;
         /// <summary>
         /// Held as 0x10 (16) UTF-16 code units rather than as a Guid.
         /// </summary>
@@ -157,7 +157,7 @@ namespace BackupClientEngineControlLib
     {
         public int numDevices;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst=0x20)]
-        public BackupClientEngineControlLib.NS_DEVICE[] device;
+        public NS_DEVICE[] device;
     }
 
     /// <summary>
@@ -296,7 +296,7 @@ namespace BackupClientEngineControlLib
         public ushort[] deviceName;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst=0x1000)]
         public ushort[] deviceUnit;
-        public BackupClientEngineControlLib.SdsId deviceId;
+        public SdsId deviceId;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst=100)]
         public ushort[] mediaName;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst=0x10)]
@@ -335,12 +335,12 @@ namespace BackupClientEngineControlLib
     [StructLayout(LayoutKind.Sequential, Pack=4)]
     public struct NS_OEM_INFO
     {
-        public BackupClientEngineControlLib.Dword oemId;
-        public BackupClientEngineControlLib.Dword oemBuildNumber;
-        public BackupClientEngineControlLib.Dword oemMajorVersion;
-        public BackupClientEngineControlLib.Dword oemMinorVersion;
-        public BackupClientEngineControlLib.Dword oemMajorService;
-        public BackupClientEngineControlLib.Dword oemMinorService;
+        public Dword oemId;
+        public Dword oemBuildNumber;
+        public Dword oemMajorVersion;
+        public Dword oemMinorVersion;
+        public Dword oemMajorService;
+        public Dword oemMinorService;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst=0x10)]
         public ushort[] oemProductPrefix;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst=0x80)]
@@ -363,7 +363,7 @@ namespace BackupClientEngineControlLib
         public ushort[] oemScriptExt;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst=0x40)]
         public ushort[] oemBackupFileExt;
-        public BackupClientEngineControlLib.Dword oemEvalTimeout;
+        public Dword oemEvalTimeout;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst=0x40)]
         public ushort[] oemDefaultEvalKey;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst=0x100)]
@@ -392,9 +392,9 @@ namespace BackupClientEngineControlLib
         public ushort[] webRegister;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst=0x200)]
         public ushort[] webUpdates;
-        public BackupClientEngineControlLib.Dword oemPlatMask;
-        public BackupClientEngineControlLib.Dword oemLngMask;
-        public BackupClientEngineControlLib.Dword oemOptions;
+        public Dword oemPlatMask;
+        public Dword oemLngMask;
+        public Dword oemOptions;
     }
 
     /// <summary>

@@ -55,7 +55,7 @@ public enum BackupWriteMode : int
 /// <summary>
 /// Pack=1 keeps this wrapper exactly one byte wide when marshalled.
 /// </summary>
-[StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Pack=1)]
+[StructLayout(LayoutKind.Sequential, Pack=1)]
 public struct Byte
 {
     public byte value;
@@ -88,7 +88,7 @@ public enum DeviceMode : int
     DeviceOverwrite = 23,
 }
 
-[StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Pack=4)]
+[StructLayout(LayoutKind.Sequential, Pack=4)]
 public struct Dword
 {
     public uint value;
